@@ -55,13 +55,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = FrameTime * Time.timeScale;
             now += Time.deltaTime;
-            foreach (MonoBehaviour b in starting.ToList().Where(b => b.destroyed || Live(b)))
-            {
-                starting.Remove(b);
-                b.started = !b.destroyed;
-                if (b.started) Send(b, "Start");
-            }
-
+            StartAll();
             if (Time.timeScale > 0)
             {
                 SendAll("FixedUpdate");
@@ -86,6 +80,16 @@ namespace UnityEngine
             if (sceneToLoad is int scene) Load(scene);
         }
 
+        static void StartAll()
+        {
+            foreach (MonoBehaviour b in starting.ToList().Where(b => b.destroyed || Live(b)))
+            {
+                starting.Remove(b);
+                b.started = !b.destroyed;
+                if (b.started) Send(b, "Start");
+            }
+        }
+
         public static void Wait(float seconds)
         {
             for (int i = 0; i < Math.Round(seconds / FrameTime) && !HasQuit; i++) Frame();
@@ -93,8 +97,10 @@ namespace UnityEngine
 
         // A GUI button with that label returns true on the next GUI pass; else the active object of
         // that name is clicked: a Button, a Toggle, or a collider that takes OnMouseDown. Then 0.1 s plays.
+        // Input comes after the Start of what appeared in the frame before, as in the engine.
         public static bool Click(string name)
         {
+            StartAll();
             GameObject target = GameObject.Find(name);
             if (buttons.Contains(name)) pendingButton = name;
             else if (target?.GetComponent<Button>() is Button button) button.onClick.Invoke();
