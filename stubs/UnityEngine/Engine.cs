@@ -95,13 +95,13 @@ namespace UnityEngine
             for (int i = 0; i < Math.Round(seconds / FrameTime) && !HasQuit; i++) Frame();
         }
 
-        // A GUI button with that label returns true on the next GUI pass; else the active object of
-        // that name is clicked: a Button, a Toggle, or a collider that takes OnMouseDown. Then 0.1 s plays.
+        // A GUI button with that label returns true on the next GUI pass; else the newest active object
+        // of that name is clicked: a Button, a Toggle, or a collider that takes OnMouseDown. Then 0.1 s plays.
         // Input comes after the Start of what appeared in the frame before, as in the engine.
         public static bool Click(string name)
         {
             StartAll();
-            GameObject target = GameObject.Find(name);
+            GameObject target = Active().LastOrDefault(o => o.name == name);
             if (buttons.Contains(name)) pendingButton = name;
             else if (target?.GetComponent<Button>() is Button button) button.onClick.Invoke();
             else if (target?.GetComponent<Toggle>() is Toggle toggle) toggle.onValueChanged.Invoke(toggle.isOn = !toggle.isOn);
