@@ -10,14 +10,16 @@ public class Radar : MonoBehaviour {
     List<GameObject> radarasteroids; //list of found asteroids
     public GameObject radarprefab; //Balls used to represent asteroids
     /// <summary>
-    /// Runs every frame and creates a new marker per asteroid each time; earlier markers are never
-    /// removed here.
+    /// Runs every frame and replaces the markers of the frame before with a new one per asteroid.
     /// </summary>
     private void Update() {
         CreateRadarobjects(); //enables and updates radar
     }
 
     void CreateRadarobjects() {
+        if (radarasteroids != null)
+            foreach (GameObject marker in radarasteroids)
+                Destroy(marker); //removes the markers of the frame before
         // A new list each call, so only markers from the latest frame are referenced.
         radarasteroids = new List<GameObject>(); //init list 
         GameObject[] asteroids =
