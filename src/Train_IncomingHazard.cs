@@ -22,8 +22,9 @@ public class Train_IncomingHazard : MonoBehaviour {
         if (col.tag == "train")
         {
             uifeed.togglewarning = true; //trigger the warning when the train enters area for start spawn.
-            // Each entry starts a new coroutine and keeps only the latest handle, so an earlier
-            // one cannot be stopped here.
+            // Each entry stops the earlier coroutine, so the one handle kept is the only one running.
+            if (spawnroutine != null)
+                StopCoroutine(spawnroutine);
             spawnroutine = StartCoroutine(asteroidcontroller.SpawnAsteroids(true)); //spawn asteroids.
         }
     }

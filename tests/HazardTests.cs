@@ -9,6 +9,22 @@ public class HazardTests : Play
     public void EnteringTheZoneWarnsAndDropsAsteroidsLeavingItStopsBoth()
     {
         NewGame(faster: 3);
+        PassTheZone();
+
+        // With the cars tagged train too, each entry's spawning is stopped as well.
+        Engine.Load(1);
+        foreach (GameObject car in new[] { Find("Car 1"), Find("Car 2") })
+        {
+            car.tag = "train";
+            car.AddComponent<Collider>().size = new Vector3(6, 4, 8);
+        }
+
+        for (int i = 0; i < 3; i++) Assert.True(Engine.Click("Faster"));
+        PassTheZone();
+    }
+
+    static void PassTheZone()
+    {
         Assert.True(WaitUntil(() => Engine.ScreenText().Contains(Warning), 30));
         Assert.True(WaitUntil(() => Find("Asteriod(Clone)") != null, 0.1f));
 
@@ -39,9 +55,9 @@ public class HazardTests : Play
     {
         NewGame();
         GameObject asteroid = Drop(new Vector3(-200, 50, 0));
-        Engine.Frame();
-        Engine.Frame();
-        Assert.Contains(GameObject.FindGameObjectsWithTag("Untagged"),
-            o => o.name == "RadarBlip(Clone)" && Vector3.Distance(o.transform.position, asteroid.transform.position) < 0.001f);
+        Engine.Wait(0.5f);
+        GameObject[] markers = GameObject.FindGameObjectsWithTag("Untagged").Where(o => o.name == "RadarBlip(Clone)").ToArray();
+        Assert.Single(markers);
+        Assert.Equal(0f, Vector3.Distance(markers[0].transform.position, asteroid.transform.position), 0.001f);
     }
 }
