@@ -8,10 +8,8 @@ public class Asteroid_Destroy : MonoBehaviour {
     private float timetodestroy = 1.5f;
 
     private void OnTriggerEnter(Collider col) {
-        // The second check compares the collider's object name, not its tag, so renamed clones do
-        // not match it.
         if (col.tag == "train" ||
-            col.name == "Asteriod") //destroys asteroid when it hits the train or another asteroid
+            col.tag == "asteroid") //destroys asteroid when it hits the train or another asteroid
         {
             Instantiate(trainexplosion, col.transform.position, col.transform.rotation);
             Destroy(gameObject);

@@ -38,8 +38,8 @@ public static class GameData
             // Rejects DTDs and external entity resolution when reading the save file.
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
-            FileStream file = File.Open(saveFile, FileMode.Open); //load
-            XmlReader reader = XmlReader.Create(file, settings);
+            using FileStream file = File.Open(saveFile, FileMode.Open); //load
+            using XmlReader reader = XmlReader.Create(file, settings);
             // Replaces the in-memory list outright; nothing is merged with unsaved entries.
             savedGame = (List<Game>)serializer.Deserialize(reader);  //assign to lit of games
             reader.Close();
