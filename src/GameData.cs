@@ -42,8 +42,6 @@ public static class GameData
             using XmlReader reader = XmlReader.Create(file, settings);
             // Replaces the in-memory list outright; nothing is merged with unsaved entries.
             savedGame = (List<Game>)serializer.Deserialize(reader);  //assign to lit of games
-            reader.Close();
-            file.Close();
         }
         else
         {
