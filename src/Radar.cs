@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Microsoft.Win32.SafeHandles;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// Marks every object tagged "asteroid" with a radar prefab instance.
@@ -27,7 +25,7 @@ public class Radar : MonoBehaviour {
         foreach (GameObject asteroid in asteroids)
         {
             //radar implementation
-            GameObject _instance = (GameObject)Instantiate(radarprefab, asteroid.transform.position,
+            GameObject _instance = Instantiate(radarprefab, asteroid.transform.position,
                 Quaternion.identity); //create asteriod object based on location found
             radarasteroids.Add(_instance);
         }

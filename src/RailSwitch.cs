@@ -32,7 +32,7 @@ public class RailSwitch : MonoBehaviour {
         Vector3 pos = transform.position;
         for (int i = 0; i < neigbhourRailSwitch.Count; i++)
         {
-            GameObject _instance = (GameObject)Instantiate(indicatorArrowGameObject, transform.position,
+            GameObject _instance = Instantiate(indicatorArrowGameObject, transform.position,
                 Quaternion.identity); //create gameobject based on prefab
             _instance.name = indicatorArrowGameObject.name + i;
             // The target is set before the arrow's Start runs, which points the arrow at it.

@@ -330,14 +330,3 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) => Engine.sceneToLoad = sceneBuildIndex;
     }
 }
-
-namespace UnityEngine.Serialization
-{
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-        }
-    }
-}
