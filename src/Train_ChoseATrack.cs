@@ -53,8 +53,7 @@ public class Train_ChoseATrack : MonoBehaviour {
         WayPointScript closestTrackWayPoint =
             FindClosestWayPoint(CandidateTrack.getWaypointList); //find candidtae waypoint in candidate track
 
-        // Holds the position of the best waypoint so far, not a distance.
-        Vector3 killerfix = closestTrackWayPoint.transform.position; //find candidate waypoint position
+        Vector3 closestWayPointPosition = closestTrackWayPoint.transform.position; //find candidate waypoint position
 
         for (int i = 0; i < trackList.Length; i++)
         {
@@ -62,15 +61,15 @@ public class Train_ChoseATrack : MonoBehaviour {
             WayPointScript closestTrackWayPoint2 = FindClosestWayPoint(comparedTrack.getWaypointList);
 
             Vector3
-                nearestWayPointDistanceToTrain =
-                    closestTrackWayPoint2.transform.position; //find distance between train and waypoints
+                nearestWayPointPosition =
+                    closestTrackWayPoint2.transform.position; //find position of the nearest waypoint
             // Strict comparison, so on a tie the earlier track wins.
-            if (Vector3.Distance(transform.position, nearestWayPointDistanceToTrain) <
+            if (Vector3.Distance(transform.position, nearestWayPointPosition) <
                 Vector3.Distance(transform.position,
-                    killerfix)) //if it is closer than candidate become new candidate
+                    closestWayPointPosition)) //if it is closer than candidate become new candidate
             {
                 CandidateTrack = trackList[i];
-                killerfix = nearestWayPointDistanceToTrain;
+                closestWayPointPosition = nearestWayPointPosition;
                 closestTrackWayPoint = closestTrackWayPoint2;
             }
         }
@@ -89,13 +88,13 @@ public class Train_ChoseATrack : MonoBehaviour {
     WayPointScript FindClosestWayPoint(List<WayPointScript> wayPointList) {
         // The list must hold at least one waypoint or this throws.
         WayPointScript candidateWayPoint = wayPointList[0];
-        Vector3 killerfix = wayPointList[0].transform.position;
+        Vector3 closestWayPointPosition = wayPointList[0].transform.position;
         for (int i = 0; i < wayPointList.Count; i++)
         {
-            Vector3 distanceoftrain2WP = wayPointList[i].transform.position;
-            if (Vector3.Distance(transform.position, distanceoftrain2WP) < Vector3.Distance(transform.position, killerfix))
+            Vector3 wayPointPosition = wayPointList[i].transform.position;
+            if (Vector3.Distance(transform.position, wayPointPosition) < Vector3.Distance(transform.position, closestWayPointPosition))
             {
-                killerfix = distanceoftrain2WP;
+                closestWayPointPosition = wayPointPosition;
                 candidateWayPoint = wayPointList[i];
             }
         }
