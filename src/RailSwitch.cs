@@ -29,7 +29,6 @@ public class RailSwitch : MonoBehaviour {
         // DisableIndication.
         if (indicating) return;
 
-        Vector3 pos = transform.position;
         for (int i = 0; i < neigbhourRailSwitch.Count; i++)
         {
             GameObject _instance = Instantiate(indicatorArrowGameObject, transform.position,
@@ -55,12 +54,11 @@ public class RailSwitch : MonoBehaviour {
         foreach (var indicator in indicatorList)
         {
             // Each arrow prefab must carry DestroyGameObject, or this call fails.
-            DestroyGameObject byeBye = indicator.GetComponent<DestroyGameObject>();
-           byeBye.Destroy();
+            indicator.GetComponent<DestroyGameObject>().Destroy();
         }
 
         indicating = false;
-        indicatorList.Clear(); //clean list2
+        indicatorList.Clear(); //clean list
     }
 
     #endregion

@@ -89,12 +89,9 @@ public class Train_LookToWayPoint : MonoBehaviour {
                 currentTarget.GetComponent<RailSwitch>().DisableIndication();
             }
 
-            WayPointScript
-                neigbhour1TracCandidate =
-                    currentTarget.neighbour1; //check if the next waypoint is the same as this on again
             // Going back to the waypoint just left would make the train turn around, so neighbour2
             // is used instead.
-            if (neigbhour1TracCandidate != oldTarget) //if not move forward
+            if (currentTarget.neighbour1 != oldTarget) //if not move forward
             {
                 oldTarget = currentTarget;
                 currentTarget = currentTarget.neighbour1;

@@ -70,8 +70,6 @@ public class Train_MoveForward : MonoBehaviour {
     /// Moves the train forwards.
     /// </summary>
     void MoveObject() {
-        Vector3 carAheadDir = transform.forward;
-
         if (carAhead != null)
         {
             
