@@ -66,7 +66,7 @@ public class GUIController : MonoBehaviour
             {
                 // Hides the buttons until the close button toggles this back.
                 settingisloaded = true; //toggles setting panel
-                LoadSetting(); //nehandle
+                LoadSetting();
             }
         }
 

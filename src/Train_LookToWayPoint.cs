@@ -19,7 +19,7 @@ public class Train_LookToWayPoint : MonoBehaviour {
     public float distanceToWayPoint = 2f; //at weaypoint distance to start looking at next
 
     private Vector3 currentTargetPosition =
-        new Vector3(0, 0, 0); //target position of waypoint ahead, or if attached position of car ahead
+        Vector3.zero; //target position of waypoint ahead, or if attached position of car ahead
 
     /// <summary>
     /// Also used by arrow clicks, which take effect on the next rotation and distance check.
